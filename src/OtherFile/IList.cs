@@ -1,0 +1,7 @@
+namespace com.dynamsoft.CSharpJavaMerger.Framework
+{
+    public interface ICList
+    {
+        int GetCount();
+    }
+}
