@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using com.dynamsoft.scm.client.CSharpJavaMerger.Framework;
 using Xunit;
@@ -35,11 +37,16 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework.Tests
         [Fact]
         public void ReadLineEndsLinesAtEveryLineEndAcrossReadBuffers()
         {
-            // "\r" ends the first 64 KB buffer, "\r\n" straddles the second's end, "\r" ends the third
+            // "\r" ends the first 64 KB buffer, "\r\n" straddles the second's end, "\r" ends the third;
+            // then long lines, and a byte 0xFF inside a line
             string a = new string('a', 65535), b = new string('b', 65535), c = new string('c', 131070);
-            File.WriteAllText(m_path, a + "\r" + b + "\r\n" + c + "\r" + "d\n\nlast");
+            List<string> lines = new List<string> { a, b, c, "d", "" };
+            lines.AddRange(Enumerable.Repeat(new string('x', 40000), 64));
+            lines.AddRange(new[] { "e\u00fff", "last" });
+            File.WriteAllText(m_path, a + "\r" + b + "\r\n" + c + "\r" + string.Join("\n", lines.Skip(3)), Encoding.GetEncoding("ISO-8859-1"));
+            lines[lines.Count - 2] = Encoding.Default.GetString(new byte[] { (byte)'e', 0xFF, (byte)'f' });
             CBufferedFileStream file = new CBufferedFileStream(m_path, FileMode.Open, FileAccess.Read);
-            foreach (string line in new[] { a, b, c, "d", "", "last" })
+            foreach (string line in lines)
             {
                 Assert.Equal(line, file.ReadLine().GetValue());
             }

@@ -19,7 +19,7 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework.Tests
             Assert.Equal(">Hello, Java!", s.Replace("World", "Java").Add("!").Addbefore(">").GetValue());
             Assert.Equal("world", s.Substring(7).ToLower().GetValue());
             Assert.Equal("ell", s.Substring(1, 3).GetValue());
-            Assert.Equal(new[] { "a", "b", "", "c" }, Array.ConvertAll(new CString("a,b;;c").Split(",;"), p => p.GetValue()));
+            Assert.Equal(new[] { "a", "b,", "", "c" }, Array.ConvertAll(new CString("a, b,, , c").Split(", "), p => p.GetValue()));
             Assert.Equal(4, s.IndexOf('o'));
             Assert.Equal(8, s.LastIndexOf("o"));
             Assert.True(s.StartsWithIgnoreCase(new CString("hello")) && s.EndsWith("World"));
@@ -194,6 +194,7 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework.Tests
         {
             Assert.Equal(0, Run("test", "2", "-gt", "1"));
             Assert.Equal(1, Run("test", "1", "-gt", "2"));
+            Assert.Equal(0, Run("test", "say \"hi\" 'x'\\", "=", "say \"hi\" 'x'\\"));
             Assert.ThrowsAny<Exception>(() => Run("/nonexistent/program"));
         }
 

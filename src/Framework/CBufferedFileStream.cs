@@ -12,8 +12,8 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
     {
         private const int BUFFER_SIZE = 65536;
         private FileStream m_file = null;
-        private sbyte[] m_bufRead1 = new sbyte[BUFFER_SIZE];
-        private sbyte[] m_bufRead2 = new sbyte[BUFFER_SIZE];
+        private short[] m_bufRead1 = new short[BUFFER_SIZE];
+        private short[] m_bufRead2 = new short[BUFFER_SIZE];
         private int m_nCusReadFilePointer = 0;
         private bool m_bEarlyRead = false;
 
@@ -80,7 +80,7 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
 
             while (!eol)
             {
-                sbyte c = Read();
+                short c = Read();
                 ch = c;
                 switch (ch)
                 {
@@ -113,7 +113,7 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
             String str = null;
             fixed (sbyte* ptr = bytes.ToArray())
             {
-                str = new String(ptr);
+                str = new String(ptr, 0, bytes.Count);
             }
             return str;
         }
@@ -150,14 +150,14 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
                         {
                             for (int i = 0; i < BUFFER_SIZE; i++)
                             {
-                                m_bufRead1[i] = (sbyte)bufTemp[i];
+                                m_bufRead1[i] = bufTemp[i];
                             }
                         }
                         else if (nBufferIndex == 2)
                         {
                             for (int i = 0; i < BUFFER_SIZE; i++)
                             {
-                                m_bufRead2[i] = (sbyte)bufTemp[i];
+                                m_bufRead2[i] = bufTemp[i];
                             }
                         }
                     }
@@ -167,7 +167,7 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
                         {
                             for (int i = 0; i < nReadBytes; i++)
                             {
-                                m_bufRead1[i] = (sbyte)bufTemp[i];
+                                m_bufRead1[i] = bufTemp[i];
                             }
                             for (int i = nReadBytes; i < BUFFER_SIZE; i++)
                             {
@@ -178,7 +178,7 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
                         {
                             for (int i = 0; i < nReadBytes; i++)
                             {
-                                m_bufRead2[i] = (sbyte)bufTemp[i];
+                                m_bufRead2[i] = bufTemp[i];
                             }
                             for (int i = nReadBytes; i < BUFFER_SIZE; i++)
                             {
@@ -208,9 +208,9 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
             m_bEarlyRead = false;
         }
 
-        private sbyte Read()
+        private short Read()
         {
-            sbyte ret = -1;
+            short ret = -1;
             if (m_nCusReadFilePointer == 0)
             {
                 ReadDataFromFileToBuffer(1);

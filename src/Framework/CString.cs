@@ -255,7 +255,7 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
         public CString[] Split(string saperate)
         {
             CString[] sret = new CString[0];
-            string[] ret = m_objString.Split(saperate.ToCharArray());
+            string[] ret = m_objString.Split(new string[] { saperate }, StringSplitOptions.None);
             if (ret != null)
             {
                 sret = new CString[ret.Length];

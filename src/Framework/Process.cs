@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace com.dynamsoft.CSharpJavaMerger.Framework
@@ -17,7 +18,7 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
             string parameter = "";
             for (int i = 1; i < cmdarray.Length; i++)
             {
-                parameter += (" " + cmdarray[i].GetValue());
+                parameter += (" " + QuoteArgument(cmdarray[i].GetValue()));
             }
             ProcessStartInfo proc_start_info = new ProcessStartInfo(file, parameter);
             Process proc = null;
@@ -39,6 +40,15 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
                 }
             }
             return new CProcess(proc);
+        }
+
+        private static string QuoteArgument(string arg)
+        {
+            if (arg.Length > 0 && arg.IndexOfAny(new char[] { ' ', '\t', '\n', '\v', '"', '\'', '\\' }) < 0)
+            {
+                return arg;
+            }
+            return "\"" + Regex.Replace(Regex.Replace(arg, @"(\\*)""", @"$1$1\"""), @"(\\+)$", "$1$1") + "\"";
         }
 
         public void WaitForExit()
