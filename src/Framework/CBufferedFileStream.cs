@@ -14,10 +14,10 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
         private FileStream m_file = null;
         private short[] m_bufRead1 = new short[BUFFER_SIZE];
         private short[] m_bufRead2 = new short[BUFFER_SIZE];
-        private int m_nCusReadFilePointer = 0;
+        private int m_nCurReadFilePointer = 0;
         private bool m_bEarlyRead = false;
 
-        private int m_nCusWriteFilePointer = 0;
+        private int m_nCurWriteFilePointer = 0;
         private byte[] m_bufWrite = new byte[BUFFER_SIZE];
 
         public CBufferedFileStream(string path, FileMode enumFileMode,
@@ -46,8 +46,8 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
 
         public void Close()
         {
-            if (m_nCusWriteFilePointer > 0)
-                m_file.Write(m_bufWrite, 0, m_nCusWriteFilePointer);
+            if (m_nCurWriteFilePointer > 0)
+                m_file.Write(m_bufWrite, 0, m_nCurWriteFilePointer);
             m_file.Close();
         }
 
@@ -90,15 +90,15 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
 
                     case '\r':
                         eol = true;
-                        int tmp2_nCusReadFilePointer = m_nCusReadFilePointer;
+                        int nSavedReadFilePointer = m_nCurReadFilePointer;
 
                         if (Read() != '\n')
                         {
-                            if (tmp2_nCusReadFilePointer == 0 || tmp2_nCusReadFilePointer == BUFFER_SIZE)
+                            if (nSavedReadFilePointer == 0 || nSavedReadFilePointer == BUFFER_SIZE)
                             {
                                 m_bEarlyRead = true;
                             }
-                            m_nCusReadFilePointer = tmp2_nCusReadFilePointer;
+                            m_nCurReadFilePointer = nSavedReadFilePointer;
                         }
                         break;
 
@@ -211,34 +211,34 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
         private short Read()
         {
             short ret = -1;
-            if (m_nCusReadFilePointer == 0)
+            if (m_nCurReadFilePointer == 0)
             {
                 ReadDataFromFileToBuffer(1);
-                ret = m_bufRead1[m_nCusReadFilePointer];
+                ret = m_bufRead1[m_nCurReadFilePointer];
             }
-            else if (m_nCusReadFilePointer > 0 && m_nCusReadFilePointer < BUFFER_SIZE)
+            else if (m_nCurReadFilePointer > 0 && m_nCurReadFilePointer < BUFFER_SIZE)
             {
-                ret = m_bufRead1[m_nCusReadFilePointer];
+                ret = m_bufRead1[m_nCurReadFilePointer];
             }
-            else if (m_nCusReadFilePointer == BUFFER_SIZE)
+            else if (m_nCurReadFilePointer == BUFFER_SIZE)
             {
                 ReadDataFromFileToBuffer(2);
-                ret = m_bufRead2[m_nCusReadFilePointer - BUFFER_SIZE];
+                ret = m_bufRead2[m_nCurReadFilePointer - BUFFER_SIZE];
             }
-            else if (m_nCusReadFilePointer > BUFFER_SIZE
-                && m_nCusReadFilePointer < (2 * m_nCusReadFilePointer))
+            else if (m_nCurReadFilePointer > BUFFER_SIZE
+                && m_nCurReadFilePointer < (2 * m_nCurReadFilePointer))
             {
-                ret = m_bufRead2[m_nCusReadFilePointer - BUFFER_SIZE];
+                ret = m_bufRead2[m_nCurReadFilePointer - BUFFER_SIZE];
             }
             else
             {
                 Debug.Assert(false);
             }
 
-            m_nCusReadFilePointer++;
-            if (m_nCusReadFilePointer == 2 * BUFFER_SIZE)
+            m_nCurReadFilePointer++;
+            if (m_nCurReadFilePointer == 2 * BUFFER_SIZE)
             {
-                m_nCusReadFilePointer = 0;
+                m_nCurReadFilePointer = 0;
             }
             return ret;
         }
@@ -247,12 +247,12 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
         {
             for (int i = offset; i < length; i++)
             {
-                m_bufWrite[m_nCusWriteFilePointer] = bytes[i];
-                m_nCusWriteFilePointer++;
-                if (m_nCusWriteFilePointer == BUFFER_SIZE)
+                m_bufWrite[m_nCurWriteFilePointer] = bytes[i];
+                m_nCurWriteFilePointer++;
+                if (m_nCurWriteFilePointer == BUFFER_SIZE)
                 {
                     m_file.Write(m_bufWrite, 0, m_bufWrite.Length);
-                    m_nCusWriteFilePointer = 0;
+                    m_nCurWriteFilePointer = 0;
                     for (int j = 0; j < BUFFER_SIZE; j++)
                         m_bufWrite[j] = 0;
                 }
