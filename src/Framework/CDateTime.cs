@@ -79,9 +79,9 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
             return m_objCalendar;
         }
 
-        public static CDateTime Parse(CString strFormat)
+        public static CDateTime Parse(CString strDateTime)
         {
-            return new CDateTime(DateTime.Parse(strFormat.GetValue()));
+            return new CDateTime(DateTime.Parse(strDateTime.GetValue()));
         }
 
         public override String ToString()
@@ -136,9 +136,9 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
             return new CDateTime(m_objCalendar.AddHours(lHour));
         }
 
-        public CDateTime AddMinutes(Double lMinite)
+        public CDateTime AddMinutes(Double lMinute)
         {
-            return new CDateTime(m_objCalendar.AddMinutes(lMinite));
+            return new CDateTime(m_objCalendar.AddMinutes(lMinute));
         }
 
         public CDateTime AddSeconds(Double lSecond)

@@ -22,11 +22,11 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
                 return CompareTo((CString)obj) == 0;
         }
 
-        public static bool operator ==(CString point1, CString point2)
+        public static bool operator ==(CString str1, CString str2)
         {
-            if (((object)point1) == null)
+            if (((object)str1) == null)
             {
-                if (((object)point2) == null)
+                if (((object)str2) == null)
                 {
                     return true;
                 }
@@ -36,15 +36,15 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
                 }
             }
             else
-                return point1.CompareTo(point2) == 0;
+                return str1.CompareTo(str2) == 0;
         }
 
-        public static bool operator !=(CString point1, CString point2)
+        public static bool operator !=(CString str1, CString str2)
         {
 
-            if (((object)point1) == null)
+            if (((object)str1) == null)
             {
-                if (((object)point2) == null)
+                if (((object)str2) == null)
                 {
                     return false;
                 }
@@ -54,7 +54,7 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
                 }
             }
             else
-                return !(point1.CompareTo(point2) == 0);
+                return !(str1.CompareTo(str2) == 0);
         }
 
         public CString(string str)
@@ -214,9 +214,9 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
             return m_objString.IndexOf(cstr.GetValue());
         }
 
-        public int IndexOf(string cstr)
+        public int IndexOf(string str)
         {
-            return m_objString.IndexOf(cstr);
+            return m_objString.IndexOf(str);
         }
 
         public int LastIndexOf(CString cstr)
@@ -252,10 +252,10 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
             return m_objString.StartsWith(str);
         }
 
-        public CString[] Split(string saperate)
+        public CString[] Split(string separator)
         {
             CString[] sret = new CString[0];
-            string[] ret = m_objString.Split(new string[] { saperate }, StringSplitOptions.None);
+            string[] ret = m_objString.Split(new string[] { separator }, StringSplitOptions.None);
             if (ret != null)
             {
                 sret = new CString[ret.Length];
