@@ -80,8 +80,7 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
 
             while (!eol)
             {
-                short c = Read();
-                ch = c;
+                ch = Read();
                 switch (ch)
                 {
                     case -1:

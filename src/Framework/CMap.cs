@@ -80,7 +80,6 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
 
         public CList<V> GetValues()
         {
-            Int32 siz = map.Count;
             CList<V> clist = new CList<V>();
             clist.GetValue().AddRange(map.Values);
             return clist;
@@ -88,7 +87,6 @@ namespace com.dynamsoft.CSharpJavaMerger.Framework
 
         public CList<K> GetKeys()
         {
-            Int32 siz = map.Count;
             CList<K> clist = new CList<K>();
             clist.GetValue().AddRange(map.Keys);
             return clist;
