@@ -225,7 +225,7 @@ namespace com.dynamsoft.scm.client.CSharpJavaMerger.Framework
                 ret = m_bufRead2[m_nCurReadFilePointer - BUFFER_SIZE];
             }
             else if (m_nCurReadFilePointer > BUFFER_SIZE
-                && m_nCurReadFilePointer < (2 * m_nCurReadFilePointer))
+                && m_nCurReadFilePointer < 2 * BUFFER_SIZE)
             {
                 ret = m_bufRead2[m_nCurReadFilePointer - BUFFER_SIZE];
             }
